@@ -1312,11 +1312,11 @@ namespace RS_B_DohertyMeas
             if (ResourceString.Contains("/"))
             {
                 String[] _temp = ResourceString.Split('/');
-                _retVal = RS_QuickStep.Runtime.VisaOpenConn(_temp[0], BlockId, ref Id, Convert.ToUInt32(_temp[1]));
+                _retVal = RS_QuickStep.Runtime.VisaOpenConn(_temp[0], BlockId, out Id, Convert.ToUInt32(_temp[1]));
             }
             else
             {
-                _retVal = RS_QuickStep.Runtime.VisaOpenConn(ResourceString, BlockId, ref Id);
+                _retVal = RS_QuickStep.Runtime.VisaOpenConn(ResourceString, BlockId, out Id);
             }
 
             // Set all parameters dirty
@@ -1337,11 +1337,11 @@ namespace RS_B_DohertyMeas
             if (ResourceString.Contains("/"))
             {
                 String[] _temp = ResourceString.Split('/');
-                _retVal = RS_QuickStep.Runtime.VisaOpenConn(_temp[0], BlockId, ref DeviceControlStdConnId, Convert.ToUInt32(_temp[1]));
+                _retVal = RS_QuickStep.Runtime.VisaOpenConn(_temp[0], BlockId, out DeviceControlStdConnId, Convert.ToUInt32(_temp[1]));
             }
             else
             {
-                _retVal = RS_QuickStep.Runtime.VisaOpenConn(ResourceString, BlockId, ref DeviceControlStdConnId);
+                _retVal = RS_QuickStep.Runtime.VisaOpenConn(ResourceString, BlockId, out DeviceControlStdConnId);
             }
 
             // Set all parameters dirty
@@ -1389,7 +1389,7 @@ namespace RS_B_DohertyMeas
         {
             // The default of 1024 limits how much one read requests. Use VisaReadUntilBufferEmpty
             // for longer responses.
-            return RS_QuickStep.Runtime.VisaReadConn(VisaConnId, ref readStr, readLength);
+            return RS_QuickStep.Runtime.VisaReadConn(VisaConnId, out readStr, readLength);
         }
 
 
@@ -1398,7 +1398,7 @@ namespace RS_B_DohertyMeas
         /// </summary>
         public int VisaQuery(Int32 VisaConnId, String WriteStr, ref string readStr, int readLength = 1024)
         {
-            return RS_QuickStep.Runtime.VisaQueryConn(VisaConnId, WriteStr, ref readStr, readLength);
+            return RS_QuickStep.Runtime.VisaQueryConn(VisaConnId, WriteStr, out readStr, readLength);
         }
 
         /// <summary>
@@ -1406,7 +1406,7 @@ namespace RS_B_DohertyMeas
         /// </summary>
         public int VisaReadUntilBufferEmpty(Int32 VisaConnId, ref string readStr)
         {
-            return RS_QuickStep.Runtime.VisaReadUntilBufferEmpty(VisaConnId, ref readStr);
+            return RS_QuickStep.Runtime.VisaReadUntilBufferEmpty(VisaConnId, out readStr);
         }
 
 
@@ -1439,7 +1439,7 @@ namespace RS_B_DohertyMeas
         /// </summary>
         public void VisaGetSavedErrors(Int32 VisaConnId, ref string buf, int bufsz)
         {
-            RS_QuickStep.Runtime.VisaGetSavedErrors(VisaConnId, ref buf, bufsz);
+            RS_QuickStep.Runtime.VisaGetSavedErrors(VisaConnId, out buf, bufsz);
         }
 
         /// <summary>
@@ -1447,7 +1447,7 @@ namespace RS_B_DohertyMeas
         /// </summary>
         public void VisaGetResource(Int32 VisaConnId, ref string address)
         {
-            RS_QuickStep.Runtime.VisaGetResource(VisaConnId, ref address);
+            RS_QuickStep.Runtime.VisaGetResource(VisaConnId, out address);
         }
 
         /// <summary>
@@ -1463,7 +1463,7 @@ namespace RS_B_DohertyMeas
         /// </summary>
         public int VisaGetAttr(Int32 VisaConnId, UInt32 attrName, ref UInt32 attrValue)
         {
-            return RS_QuickStep.Runtime.VisaConnGetAttr(VisaConnId, attrName, ref attrValue);
+            return RS_QuickStep.Runtime.VisaConnGetAttr(VisaConnId, attrName, out attrValue);
         }
 
         /// <summary>
@@ -1489,7 +1489,7 @@ namespace RS_B_DohertyMeas
             }
             else
             {
-                SendLogConsole(eLogLevel.el_Warning, "VisaStdClose: Visa standard connection not opened. Call VisaStdOpen first.");
+                SendLogConsole(eLogLevel.Warning, "VisaStdClose: Visa standard connection not opened. Call VisaStdOpen first.");
                 return -1;
             }
         }
@@ -1505,7 +1505,7 @@ namespace RS_B_DohertyMeas
             }
             else
             {
-                SendLogConsole(eLogLevel.el_Warning, "VisaStdGetStatus: Visa standard connection not opened. Call VisaStdOpen first.");
+                SendLogConsole(eLogLevel.Warning, "VisaStdGetStatus: Visa standard connection not opened. Call VisaStdOpen first.");
                 // Unlike the int-returning Std methods, this one returns a fixed negative status
                 // value instead of -1 when no connection is open.
                 return -0x4000FFF2;
@@ -1524,7 +1524,7 @@ namespace RS_B_DohertyMeas
             }
             else
             {
-                SendLogConsole(eLogLevel.el_Warning, "VisaStdWrite: Visa standard connection not opened. Call VisaStdOpen first.");
+                SendLogConsole(eLogLevel.Warning, "VisaStdWrite: Visa standard connection not opened. Call VisaStdOpen first.");
                 return -1;
             }
         }
@@ -1536,11 +1536,11 @@ namespace RS_B_DohertyMeas
         {
             if (DeviceControlStdConnId != 0)
             {
-                return RS_QuickStep.Runtime.VisaReadConn(DeviceControlStdConnId, ref readStr, readLength);
+                return RS_QuickStep.Runtime.VisaReadConn(DeviceControlStdConnId, out readStr, readLength);
             }
             else
             {
-                SendLogConsole(eLogLevel.el_Warning, "VisaStdRead: Visa standard connection not opened. Call VisaStdOpen first.");
+                SendLogConsole(eLogLevel.Warning, "VisaStdRead: Visa standard connection not opened. Call VisaStdOpen first.");
                 return -1;
             }
         }
@@ -1552,11 +1552,11 @@ namespace RS_B_DohertyMeas
         {
             if (DeviceControlStdConnId != 0)
             {
-                return RS_QuickStep.Runtime.VisaQueryConn(DeviceControlStdConnId, command, ref readStr, readLength);
+                return RS_QuickStep.Runtime.VisaQueryConn(DeviceControlStdConnId, command, out readStr, readLength);
             }
             else
             {
-                SendLogConsole(eLogLevel.el_Warning, "VisaStdQuery: Visa standard connection not opened. Call VisaStdOpen first.");
+                SendLogConsole(eLogLevel.Warning, "VisaStdQuery: Visa standard connection not opened. Call VisaStdOpen first.");
                 return -1;
             }
         }
@@ -1568,11 +1568,11 @@ namespace RS_B_DohertyMeas
         {
             if (DeviceControlStdConnId != 0)
             {
-                return RS_QuickStep.Runtime.VisaReadUntilBufferEmpty(DeviceControlStdConnId, ref readStr);
+                return RS_QuickStep.Runtime.VisaReadUntilBufferEmpty(DeviceControlStdConnId, out readStr);
             }
             else
             {
-                SendLogConsole(eLogLevel.el_Warning, "VisaStdReadUntilBufferEmpty: Visa standard connection not opened. Call VisaStdOpen first.");
+                SendLogConsole(eLogLevel.Warning, "VisaStdReadUntilBufferEmpty: Visa standard connection not opened. Call VisaStdOpen first.");
                 return -1;
             }
         }
@@ -1588,7 +1588,7 @@ namespace RS_B_DohertyMeas
             }
             else
             {
-                SendLogConsole(eLogLevel.el_Warning, "VisaWriteAndWaitTillDone: Visa standard connection not opened. Call VisaStdOpen first.");
+                SendLogConsole(eLogLevel.Warning, "VisaWriteAndWaitTillDone: Visa standard connection not opened. Call VisaStdOpen first.");
                 return -1;
             }
         }
@@ -1604,7 +1604,7 @@ namespace RS_B_DohertyMeas
             }
             else
             {
-                SendLogConsole(eLogLevel.el_Warning, "VisaStdCheckOption: Visa standard connection not opened. Call VisaStdOpen first.");
+                SendLogConsole(eLogLevel.Warning, "VisaStdCheckOption: Visa standard connection not opened. Call VisaStdOpen first.");
                 // When no connection is open, this reports the option as not installed.
                 return false;
             }
@@ -1621,7 +1621,7 @@ namespace RS_B_DohertyMeas
             }
             else
             {
-                SendLogConsole(eLogLevel.el_Warning, "VisaSaveErrorQueue: Visa standard connection not opened. Call VisaStdOpen first.");
+                SendLogConsole(eLogLevel.Warning, "VisaSaveErrorQueue: Visa standard connection not opened. Call VisaStdOpen first.");
                 return -1;
             }
         }
@@ -1635,11 +1635,11 @@ namespace RS_B_DohertyMeas
             // VisaStdGetResource behaves the same for address.
             if (DeviceControlStdConnId != 0)
             {
-                RS_QuickStep.Runtime.VisaGetSavedErrors(DeviceControlStdConnId, ref buf, bufsz);
+                RS_QuickStep.Runtime.VisaGetSavedErrors(DeviceControlStdConnId, out buf, bufsz);
             }
             else
             {
-                SendLogConsole(eLogLevel.el_Warning, "VisaStdGetSavedErrors: Visa standard connection not opened. Call VisaStdOpen first.");
+                SendLogConsole(eLogLevel.Warning, "VisaStdGetSavedErrors: Visa standard connection not opened. Call VisaStdOpen first.");
             }
         }
 
@@ -1650,11 +1650,11 @@ namespace RS_B_DohertyMeas
         {
             if (DeviceControlStdConnId != 0)
             {
-                RS_QuickStep.Runtime.VisaGetResource(DeviceControlStdConnId, ref address);
+                RS_QuickStep.Runtime.VisaGetResource(DeviceControlStdConnId, out address);
             }
             else
             {
-                SendLogConsole(eLogLevel.el_Warning, "VisaStdGetResource: Visa standard connection not opened. Call VisaStdOpen first.");
+                SendLogConsole(eLogLevel.Warning, "VisaStdGetResource: Visa standard connection not opened. Call VisaStdOpen first.");
             }
         }
 
@@ -1669,7 +1669,7 @@ namespace RS_B_DohertyMeas
             }
             else
             {
-                SendLogConsole(eLogLevel.el_Warning, "VisaStdSetAttr: Visa standard connection not opened. Call VisaStdOpen first.");
+                SendLogConsole(eLogLevel.Warning, "VisaStdSetAttr: Visa standard connection not opened. Call VisaStdOpen first.");
                 return -1;
             }
         }
@@ -1681,11 +1681,11 @@ namespace RS_B_DohertyMeas
         {
             if (DeviceControlStdConnId != 0)
             {
-                return RS_QuickStep.Runtime.VisaConnGetAttr(DeviceControlStdConnId, attrName, ref attrValue);
+                return RS_QuickStep.Runtime.VisaConnGetAttr(DeviceControlStdConnId, attrName, out attrValue);
             }
             else
             {
-                SendLogConsole(eLogLevel.el_Warning, "VisaStdGetAttr: Visa standard connection not opened. Call VisaStdOpen first.");
+                SendLogConsole(eLogLevel.Warning, "VisaStdGetAttr: Visa standard connection not opened. Call VisaStdOpen first.");
                 return -1;
             }
         }

@@ -1003,9 +1003,9 @@ namespace RS_B_DohertyPSU
             {
               // Only the first two parts are used, so anything after a second slash is ignored.
               string[] resource = ResourceString.Split('/');
-              result = Runtime.VisaOpenConn(resource[0], BlockId, ref Id, System.Convert.ToUInt32(resource[1]));
+              result = Runtime.VisaOpenConn(resource[0], BlockId, out Id, System.Convert.ToUInt32(resource[1]));
             }
-            else result = Runtime.VisaOpenConn(ResourceString, BlockId, ref Id);
+            else result = Runtime.VisaOpenConn(ResourceString, BlockId, out Id);
             // Every parameter is marked dirty after opening so the runtime re-sends them over the
             // new connection. The no-argument overload always marks the standard connection, even
             // when a separate connection was opened here.
@@ -1021,9 +1021,9 @@ namespace RS_B_DohertyPSU
             if (ResourceString.Contains("/"))
             {
                 string[] resource = ResourceString.Split('/');
-                result = Runtime.VisaOpenConn(resource[0], BlockId, ref DeviceControlStdConnId, System.Convert.ToUInt32(resource[1]));
+                result = Runtime.VisaOpenConn(resource[0], BlockId, out DeviceControlStdConnId, System.Convert.ToUInt32(resource[1]));
             }
-            else result = Runtime.VisaOpenConn(ResourceString, BlockId, ref DeviceControlStdConnId);
+            else result = Runtime.VisaOpenConn(ResourceString, BlockId, out DeviceControlStdConnId);
             // The dirty mark uses the new standard connection id, so parameters refer to the
             // connection that has just been opened.
             SetDirtyAllParameters();
@@ -1056,17 +1056,17 @@ namespace RS_B_DohertyPSU
         /// </summary>
         public int VisaRead(int VisaConnId, ref string readStr, int readLength = 1024)
         {
-            return Runtime.VisaReadConn(VisaConnId, ref readStr, readLength);
+            return Runtime.VisaReadConn(VisaConnId, out readStr, readLength);
         }
 
         public int VisaQuery(int VisaConnId, string WriteStr, ref string readStr, int readLength = 1024)
         {
-            return Runtime.VisaQueryConn(VisaConnId, WriteStr, ref readStr, readLength);
+            return Runtime.VisaQueryConn(VisaConnId, WriteStr, out readStr, readLength);
         }
 
         public int VisaReadUntilBufferEmpty(int VisaConnId, ref string readStr)
         {
-            return Runtime.VisaReadUntilBufferEmpty(VisaConnId, ref readStr);
+            return Runtime.VisaReadUntilBufferEmpty(VisaConnId, out readStr);
         }
 
         /// <summary>
@@ -1089,12 +1089,12 @@ namespace RS_B_DohertyPSU
 
         public void VisaGetSavedErrors(int VisaConnId, ref string buf, int bufsz)
         {
-            Runtime.VisaGetSavedErrors(VisaConnId, ref buf, bufsz);
+            Runtime.VisaGetSavedErrors(VisaConnId, out buf, bufsz);
         }
 
         public void VisaGetResource(int VisaConnId, ref string address)
         {
-            Runtime.VisaGetResource(VisaConnId, ref address);
+            Runtime.VisaGetResource(VisaConnId, out address);
         }
 
         public int VisaSetAttr(int VisaConnId, uint attrName, uint attrValue)
@@ -1104,7 +1104,7 @@ namespace RS_B_DohertyPSU
 
         public int VisaGetAttr(int VisaConnId, uint attrName, ref uint attrValue)
         {
-            return Runtime.VisaConnGetAttr(VisaConnId, attrName, ref attrValue);
+            return Runtime.VisaConnGetAttr(VisaConnId, attrName, out attrValue);
         }
 
         /// <summary>
@@ -1165,7 +1165,7 @@ namespace RS_B_DohertyPSU
         {
             if (DeviceControlStdConnId != 0)
             {
-                return Runtime.VisaReadConn(DeviceControlStdConnId, ref readStr, readLength);
+                return Runtime.VisaReadConn(DeviceControlStdConnId, out readStr, readLength);
             }
             else
             {
@@ -1178,7 +1178,7 @@ namespace RS_B_DohertyPSU
         {
             if (DeviceControlStdConnId != 0)
             {
-                return Runtime.VisaQueryConn(DeviceControlStdConnId, command, ref readStr, readLength);
+                return Runtime.VisaQueryConn(DeviceControlStdConnId, command, out readStr, readLength);
             }
             else
             {
@@ -1191,7 +1191,7 @@ namespace RS_B_DohertyPSU
         {
             if (DeviceControlStdConnId != 0)
             {
-                return Runtime.VisaReadUntilBufferEmpty(DeviceControlStdConnId, ref readStr);
+                return Runtime.VisaReadUntilBufferEmpty(DeviceControlStdConnId, out readStr);
             }
             else
             {
@@ -1248,7 +1248,7 @@ namespace RS_B_DohertyPSU
         {
             if (DeviceControlStdConnId != 0)
             {
-                Runtime.VisaGetSavedErrors(DeviceControlStdConnId, ref buf, bufsz);
+                Runtime.VisaGetSavedErrors(DeviceControlStdConnId, out buf, bufsz);
             }
             else
             {
@@ -1263,7 +1263,7 @@ namespace RS_B_DohertyPSU
         {
             if (DeviceControlStdConnId != 0)
             {
-                Runtime.VisaGetResource(DeviceControlStdConnId, ref address);
+                Runtime.VisaGetResource(DeviceControlStdConnId, out address);
             }
             else
             {
@@ -1288,7 +1288,7 @@ namespace RS_B_DohertyPSU
         {
             if (DeviceControlStdConnId != 0)
             {
-                return Runtime.VisaConnGetAttr(DeviceControlStdConnId, attrName, ref attrValue);
+                return Runtime.VisaConnGetAttr(DeviceControlStdConnId, attrName, out attrValue);
             }
             else
             {

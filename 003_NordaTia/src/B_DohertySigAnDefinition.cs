@@ -1427,8 +1427,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<InitType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<InitType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1438,8 +1438,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<PrintIdentityType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<PrintIdentityType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1449,8 +1449,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<OpenType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<OpenType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1460,8 +1460,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<CloseType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<CloseType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1471,8 +1471,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<ResetType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<ResetType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1482,8 +1482,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<InitDohertyType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<InitDohertyType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1494,8 +1494,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<InitSweepType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<InitSweepType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1506,8 +1506,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<InitCalType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<InitCalType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1518,8 +1518,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<InitImmType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<InitImmType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1530,8 +1530,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<QueryAcPowerType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<QueryAcPowerType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1542,8 +1542,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<SetOutputLossType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<SetOutputLossType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1554,8 +1554,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<SetAnalyzerType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<SetAnalyzerType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1566,8 +1566,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<AnalyzerMeasureType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<AnalyzerMeasureType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1578,8 +1578,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<SCPIWriteTillDoneType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<SCPIWriteTillDoneType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1590,8 +1590,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<SCPIWriteType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<SCPIWriteType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1602,8 +1602,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<SCPIReadType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<SCPIReadType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1614,8 +1614,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<SCPIQueryType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<SCPIQueryType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1626,8 +1626,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<GetSkipFlagStatusType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<GetSkipFlagStatusType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1638,8 +1638,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<SetAbortCriteriaType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<SetAbortCriteriaType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1650,8 +1650,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<CheckAbortCriteriaType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<CheckAbortCriteriaType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);
@@ -1662,8 +1662,8 @@ namespace NordaTia
 			IntPtr dataPtr = IntPtr.Zero;
 			IntPtr msgPtr = IntPtr.Zero;
 
-			int msgLength = replyMsg.AllocateMessage(out msgPtr);
-			int dataLength = PrepareData<CheckSystemErrorType>(out dataPtr, msgLength);
+			int msgLength = replyMsg.AllocateMessage(ref msgPtr);
+			int dataLength = PrepareData<CheckSystemErrorType>(ref dataPtr, msgLength);
 			SendReplyMsgData(ref Replier, Identity, dataPtr, msgPtr, dataLength);
 			Marshal.FreeHGlobal(dataPtr);
 			Marshal.FreeHGlobal(msgPtr);

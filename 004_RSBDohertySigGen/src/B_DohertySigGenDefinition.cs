@@ -619,11 +619,11 @@ namespace RS_B_DohertySigGen
 		{
 			// bIsDirty is filled in by the runtime together with the cached value. The returned
 			// number alone does not show whether it is current.
-			return RS_QuickStep.Runtime.GetDeviceParamDouble(DeviceControlId, CurrentInputLoss, ref bIsDirty);
+			return RS_QuickStep.Runtime.GetDeviceParamDouble(DeviceControlId, CurrentInputLoss, out bIsDirty);
 		}
 		public double GetValueCurrentInputLoss(ref bool bIsDirty)
 		{
-			return RS_QuickStep.Runtime.GetDeviceParamDouble(DeviceControlStdConnId, CurrentInputLoss, ref bIsDirty);
+			return RS_QuickStep.Runtime.GetDeviceParamDouble(DeviceControlStdConnId, CurrentInputLoss, out bIsDirty);
 		}
 		
 		///<summary>
@@ -634,7 +634,7 @@ namespace RS_B_DohertySigGen
 		public bool IsDirtyOrDiffOrForcedCurrentInputPath(string value, int DeviceControlId)
 		{
 			string currentInputPath = System.String.Empty;
-			RS_QuickStep.Runtime.GetDeviceParamCharPtr(DeviceControlId, CurrentInputPath, ref currentInputPath);
+			RS_QuickStep.Runtime.GetDeviceParamCharPtr(DeviceControlId, CurrentInputPath, out currentInputPath);
 			// String.Equals treats two nulls as equal, but null and "" as different. After the
 			// reset in VisaStdOpen the cache holds "", so passing null here reports a difference.
 			if (String.Equals (currentInputPath, value)
@@ -661,7 +661,7 @@ namespace RS_B_DohertySigGen
 		public bool IsDirtyOrDiffCurrentInputPath(string value, int DeviceControlId)
 		{
 			string currentInputPath = string.Empty;
-			RS_QuickStep.Runtime.GetDeviceParamCharPtr(DeviceControlId, CurrentInputPath, ref currentInputPath);
+			RS_QuickStep.Runtime.GetDeviceParamCharPtr(DeviceControlId, CurrentInputPath, out currentInputPath);
 			// Same comparison rules as the Forced variant, without the force flag: null and "" do
 			// not match.
 			if (string.Equals (currentInputPath, value)
@@ -717,13 +717,13 @@ namespace RS_B_DohertySigGen
 			string currentInputPath = string.Empty;
 			// The local starts as empty and is then filled from the runtime cache. bIsDirty
 			// reports whether the value is marked stale.
-			RS_QuickStep.Runtime.GetDeviceParamCharPtr(DeviceControlId, CurrentInputPath, ref bIsDirty, ref currentInputPath);
+			RS_QuickStep.Runtime.GetDeviceParamCharPtr(DeviceControlId, CurrentInputPath, out bIsDirty, out currentInputPath);
 			return currentInputPath;
 		}
 		public string GetValueCurrentInputPath(ref bool bIsDirty)
 		{
 			string currentInputPath = string.Empty;
-			RS_QuickStep.Runtime.GetDeviceParamCharPtr(DeviceControlStdConnId, CurrentInputPath, ref bIsDirty, ref currentInputPath);
+			RS_QuickStep.Runtime.GetDeviceParamCharPtr(DeviceControlStdConnId, CurrentInputPath, out bIsDirty, out currentInputPath);
 			return currentInputPath;
 		}
 		
@@ -805,11 +805,11 @@ namespace RS_B_DohertySigGen
 		///</summary>
 		public double GetValueCurrentInputLossFreq(int DeviceControlId, ref bool bIsDirty)
 		{
-			return RS_QuickStep.Runtime.GetDeviceParamDouble(DeviceControlId, CurrentInputLossFreq, ref bIsDirty);
+			return RS_QuickStep.Runtime.GetDeviceParamDouble(DeviceControlId, CurrentInputLossFreq, out bIsDirty);
 		}
 		public double GetValueCurrentInputLossFreq(ref bool bIsDirty)
 		{
-			return RS_QuickStep.Runtime.GetDeviceParamDouble(DeviceControlStdConnId, CurrentInputLossFreq, ref bIsDirty);
+			return RS_QuickStep.Runtime.GetDeviceParamDouble(DeviceControlStdConnId, CurrentInputLossFreq, out bIsDirty);
 		}
 		
 		///<summary>
@@ -820,7 +820,7 @@ namespace RS_B_DohertySigGen
 		public bool IsDirtyOrDiffOrForcedCurrentWaveform(string value, int DeviceControlId)
 		{
 			string currentWaveform = System.String.Empty;
-			RS_QuickStep.Runtime.GetDeviceParamCharPtr(DeviceControlId, CurrentWaveform, ref currentWaveform);
+			RS_QuickStep.Runtime.GetDeviceParamCharPtr(DeviceControlId, CurrentWaveform, out currentWaveform);
 			// Same rules as for CurrentInputPath. The comparison is ordinal and case-sensitive, so
 			// waveform names differing only in case count as different.
 			if (String.Equals (currentWaveform, value)
@@ -847,7 +847,7 @@ namespace RS_B_DohertySigGen
 		public bool IsDirtyOrDiffCurrentWaveform(string value, int DeviceControlId)
 		{
 			string currentWaveform = string.Empty;
-			RS_QuickStep.Runtime.GetDeviceParamCharPtr(DeviceControlId, CurrentWaveform, ref currentWaveform);
+			RS_QuickStep.Runtime.GetDeviceParamCharPtr(DeviceControlId, CurrentWaveform, out currentWaveform);
 			if (string.Equals (currentWaveform, value)
 			&& RS_QuickStep.Runtime.GetDeviceParamDirtyFlag(DeviceControlId, CurrentWaveform) == false)
 			{
@@ -897,13 +897,13 @@ namespace RS_B_DohertySigGen
 		public string GetValueCurrentWaveform(int DeviceControlId, ref bool bIsDirty)
 		{
 			string currentWaveform = string.Empty;
-			RS_QuickStep.Runtime.GetDeviceParamCharPtr(DeviceControlId, CurrentWaveform, ref bIsDirty, ref currentWaveform);
+			RS_QuickStep.Runtime.GetDeviceParamCharPtr(DeviceControlId, CurrentWaveform, out bIsDirty, out currentWaveform);
 			return currentWaveform;
 		}
 		public string GetValueCurrentWaveform(ref bool bIsDirty)
 		{
 			string currentWaveform = string.Empty;
-			RS_QuickStep.Runtime.GetDeviceParamCharPtr(DeviceControlStdConnId, CurrentWaveform, ref bIsDirty, ref currentWaveform);
+			RS_QuickStep.Runtime.GetDeviceParamCharPtr(DeviceControlStdConnId, CurrentWaveform, out bIsDirty, out currentWaveform);
 			return currentWaveform;
 		}
 		
@@ -990,11 +990,11 @@ namespace RS_B_DohertySigGen
 		///</summary>
 		public bool GetValueArbsAreOn(int DeviceControlId, ref bool bIsDirty)
 		{
-			return RS_QuickStep.Runtime.GetDeviceParamBool(DeviceControlId, ArbsAreOn, ref bIsDirty);
+			return RS_QuickStep.Runtime.GetDeviceParamBool(DeviceControlId, ArbsAreOn, out bIsDirty);
 		}
 		public bool GetValueArbsAreOn(ref bool bIsDirty)
 		{
-			return RS_QuickStep.Runtime.GetDeviceParamBool(DeviceControlStdConnId, ArbsAreOn, ref bIsDirty);
+			return RS_QuickStep.Runtime.GetDeviceParamBool(DeviceControlStdConnId, ArbsAreOn, out bIsDirty);
 		}
 		
 		/// <summary>
