@@ -19,7 +19,7 @@ namespace DohertyBench
                 .OrderBy(point => point[0])
                 .ToArray();
             if (points.Length == 0)
-                throw new InvalidDataException(path + " holds no GHz,dB line.");
+                throw new FormatException(path + " holds no GHz,dB line.");
             if (frequencyGHz <= points[0][0])
                 return points[0][1];
             for (int i = 1; i < points.Length; i++)

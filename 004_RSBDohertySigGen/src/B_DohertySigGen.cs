@@ -164,7 +164,7 @@ namespace RS_B_DohertySigGen
 					continue;
 				}
 				string length = content.Length.ToString(CultureInfo.InvariantCulture);
-				if (VisaStdWrite("MMEM:DATA '" + Path.GetFileName(path) + "',#" + length.Length + length + Encoding.Latin1.GetString(content)) == 0)
+				if (Send("MMEM:DATA '" + Path.GetFileName(path) + "',#" + length.Length + length + Encoding.Latin1.GetString(content)) == 0)
 					copied++;
 			}
 			return CreateReplyCopyFilesType(copied);
