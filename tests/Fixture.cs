@@ -91,6 +91,13 @@ namespace DohertyBench.Tests
             return "TCPIP::127.0.0.1::" + port + "::SOCKET";
         }
 
+        /// <summary>Sets up an instrument of the stand-in directly, one ';'-separated command at a time.</summary>
+        public static void Apply(Instrument instrument, string commands)
+        {
+            foreach (string command in commands.Split(';'))
+                instrument.Execute(command, null);
+        }
+
         public static string TempFile(string text)
         {
             string path = Path.GetTempFileName();

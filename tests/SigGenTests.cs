@@ -67,7 +67,7 @@ namespace DohertyBench.Tests
                 Assert.Equal("ON", instrument.Get("OUTP" + path + ":STAT"));
             }
 
-            instrument.Execute("OUTP1:STAT OFF;OUTP2:STAT OFF", null);
+            Fixture.Apply(instrument, "OUTP1:STAT OFF;OUTP2:STAT OFF");
             test.SendSyncInitSweep(gen, In);
             Assert.Equal("ON", instrument.Get("OUTP1:STAT"));
             Assert.Equal("ON", instrument.Get("OUTP2:STAT"));
