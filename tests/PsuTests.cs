@@ -15,6 +15,7 @@ namespace DohertyBench.Tests
         private readonly Bench bench;
         private readonly Instrument instrument;
         private readonly string resource;
+        private readonly string analyzerResource;
         private readonly string psu;
 
         public PsuTests()
@@ -22,6 +23,7 @@ namespace DohertyBench.Tests
             var stand = Fixture.StartBench("/300");
             bench = stand.Bench;
             instrument = bench.Supply;
+            analyzerResource = stand.Analyzer;
             resource = stand.Supply;
             B_DohertyPSUInterface block = new B_DohertyPSUInterface();
             psu = Fixture.Create("PSU", block.ReceiveMessageUserCallback, block.CreateBlock);
@@ -112,6 +114,7 @@ namespace DohertyBench.Tests
         public void MeasStableCurrentMeasuresNothingWhileTheSkipFlagIsSet()
         {
             B_DohertySigAn analyzer = new B_DohertySigAn(Fixture.Id("SigAn"), "B_DohertySigAn", eLogLevel.Info, 0);
+            analyzer.VisaStdOpen(analyzerResource);
             Runtime.ConnectPorts(psu, "BlockOutPort", analyzer.BlockId, Fixture.In);
             analyzer.SetValueSkipFlag(true);
             DriveTheAmplifier();

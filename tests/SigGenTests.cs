@@ -15,6 +15,7 @@ namespace DohertyBench.Tests
         private readonly Bench bench;
         private readonly Instrument instrument;
         private readonly string resource;
+        private readonly string analyzerResource;
         private readonly string gen;
         private readonly B_DohertySigGenTest test = new B_DohertySigGenTest(Fixture.Id("SigGenTest"), "B_DohertySigGenTest", eLogLevel.Info, 0);
 
@@ -23,6 +24,7 @@ namespace DohertyBench.Tests
             var stand = Fixture.StartBench("/300");
             bench = stand.Bench;
             instrument = bench.Generator;
+            analyzerResource = stand.Analyzer;
             resource = stand.Generator;
             B_DohertySigGenInterface block = new B_DohertySigGenInterface();
             gen = Fixture.Create("SigGen", block.ReceiveMessageUserCallback, block.CreateBlock);
@@ -109,6 +111,7 @@ namespace DohertyBench.Tests
         public void SetGeneratorFollowsTheSkipFlagAndRefusesALevelAboveMaxPower()
         {
             B_DohertySigAn analyzer = new B_DohertySigAn(Fixture.Id("SigAn"), "B_DohertySigAn", eLogLevel.Info, 0);
+            analyzer.VisaStdOpen(analyzerResource);
             Runtime.ConnectPorts(gen, "BlockOutPort", analyzer.BlockId, In);
 
             test.SendSyncSetGenerator(gen, In, 3600, 10, 2, -3, 45);
