@@ -41,7 +41,18 @@ namespace InstrumentStandIn
                 while (true)
                 {
                     TcpClient client = listener.AcceptTcpClient();
-                    new Thread(() => Talk(instrument, client)) { IsBackground = true }.Start();
+                    client.NoDelay = true;
+                    new Thread(() =>
+                    {
+                        try
+                        {
+                            Talk(instrument, client);
+                        }
+                        catch (Exception e) when (e is IOException || e is FormatException || e is OverflowException || e is EndOfStreamException)
+                        {
+                            // The client went away, or sent a block header that is not one.
+                        }
+                    }) { IsBackground = true }.Start();
                 }
             }) { IsBackground = true }.Start();
             return ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -54,7 +65,8 @@ namespace InstrumentStandIn
         private static void Talk(Instrument instrument, TcpClient client)
         {
             using (client)
-            using (Stream stream = new BufferedStream(client.GetStream()))
+            using (NetworkStream network = client.GetStream())
+            using (Stream stream = new BufferedStream(network))
             {
                 StringBuilder command = new StringBuilder();
                 List<string> answers = new List<string>();
@@ -85,8 +97,7 @@ namespace InstrumentStandIn
                         if (c == '\n' && answers.Count > 0)
                         {
                             byte[] line = Encoding.Latin1.GetBytes(string.Join(";", answers) + "\n");
-                            stream.Write(line);
-                            stream.Flush();
+                            network.Write(line);
                             answers.Clear();
                         }
                         continue;

@@ -49,7 +49,7 @@ namespace RS_QuickStep
             Match address = Regex.Match(Resource ?? "", @"^TCPIP\d*::([^:]+)::(\d+)::SOCKET$", RegexOptions.IgnoreCase);
             if (!address.Success)
                 return VI_ERROR_INV_RSRC_NAME;
-            Socket socket = new Socket(SocketType.Stream, ProtocolType.Tcp);
+            Socket socket = new Socket(SocketType.Stream, ProtocolType.Tcp) { NoDelay = true };
             try
             {
                 socket.Connect(address.Groups[1].Value, int.Parse(address.Groups[2].Value));
