@@ -11,26 +11,33 @@ namespace DohertyBench
     /// </summary>
     internal static class LossTable
     {
-        public static double LossAt(string path, double frequencyGHz)
+        /// <summary>False, with the reason, when the table cannot be read.</summary>
+        public static bool TryLossAt(string path, double frequencyGHz, out double loss, out string problem)
         {
-            double[][] points = File.ReadAllLines(path)
-                .Where(line => line.Trim().Length > 0)
-                .Select(line => line.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray())
-                .OrderBy(point => point[0])
-                .ToArray();
-            if (points.Length == 0)
-                throw new FormatException(path + " holds no GHz,dB line.");
-            if (frequencyGHz <= points[0][0])
-                return points[0][1];
-            for (int i = 1; i < points.Length; i++)
+            loss = 0;
+            problem = "";
+            try
             {
-                if (frequencyGHz <= points[i][0])
+                double[][] points = File.ReadAllLines(path)
+                    .Where(line => line.Trim().Length > 0)
+                    .Select(line => line.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray())
+                    .OrderBy(point => point[0])
+                    .ToArray();
+                loss = points[points.Length - 1][1];
+                if (frequencyGHz <= points[0][0])
+                    loss = points[0][1];
+                for (int i = 1; i < points.Length; i++)
                 {
-                    double share = (frequencyGHz - points[i - 1][0]) / (points[i][0] - points[i - 1][0]);
-                    return points[i - 1][1] + share * (points[i][1] - points[i - 1][1]);
+                    if (points[i - 1][0] < frequencyGHz && frequencyGHz <= points[i][0])
+                        loss = points[i - 1][1] + (frequencyGHz - points[i - 1][0]) / (points[i][0] - points[i - 1][0]) * (points[i][1] - points[i - 1][1]);
                 }
+                return true;
             }
-            return points[points.Length - 1][1];
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+            {
+                problem = "loss table " + path + " unreadable: " + e.Message;
+                return false;
+            }
         }
     }
 }

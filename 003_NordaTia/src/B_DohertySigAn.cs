@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using RS_Common;
 
 namespace NordaTia
@@ -107,14 +106,9 @@ namespace NordaTia
 
 		public override ReplySetOutputLossType SetOutputLoss(SetOutputLossType Data)
 		{
-			double loss;
-			try
+			if (!DohertyBench.LossTable.TryLossAt(Data.OutputPath, Data.Frequency, out double loss, out string problem))
 			{
-				loss = DohertyBench.LossTable.LossAt(Data.OutputPath, Data.Frequency);
-			}
-			catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
-			{
-				SendLogConsole(eLogLevel.Error, "SetOutputLoss: loss table " + Data.OutputPath + " unreadable: " + e.Message);
+				SendLogConsole(eLogLevel.Error, "SetOutputLoss: " + problem);
 				return CreateReplySetOutputLossType();
 			}
 			if (IsDirtyOrDiffOrForcedCurrentOutputLoss(loss) || IsDirtyOrDiffOrForcedCurrentOutputPath(Data.OutputPath) || IsDirtyOrDiffOrForcedCurrentOutputLossFreq(Data.Frequency))

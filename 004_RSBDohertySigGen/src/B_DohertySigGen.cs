@@ -24,10 +24,8 @@ namespace RS_B_DohertySigGen
 			VisaResource = Data.VisaResource;
 			RS_QuickStep.Runtime.SetForceCommand(BlockId, Data.ForceScpi);
 			int status = VisaStdOpen(VisaResource);
-			string identity = "";
-			if (status != 0)
-				identity = "Open of " + VisaResource + " failed with VISA status " + status;
-			else
+			string identity = "Open of " + VisaResource + " failed with VISA status " + status;
+			if (status == 0)
 				VisaStdQuery("*IDN?", ref identity);
 			SendLogConsole(status != 0 ? eLogLevel.Error : eLogLevel.Info, identity);
 			return CreateReplyInitType(identity);
@@ -186,14 +184,9 @@ namespace RS_B_DohertySigGen
 			int path = PathOf(Data.SmwChannel);
 			if (path == 0)
 				return CreateReplySetRFPathLossType();
-			double loss;
-			try
+			if (!DohertyBench.LossTable.TryLossAt(Data.InputPath, Data.RFFrequency, out double loss, out string problem))
 			{
-				loss = DohertyBench.LossTable.LossAt(Data.InputPath, Data.RFFrequency);
-			}
-			catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
-			{
-				SendLogConsole(eLogLevel.Error, "SetRFPathLoss: loss table " + Data.InputPath + " unreadable: " + e.Message);
+				SendLogConsole(eLogLevel.Error, "SetRFPathLoss: " + problem);
 				return CreateReplySetRFPathLossType();
 			}
 			if (IsDirtyOrDiffOrForcedCurrentInputLoss(loss) || IsDirtyOrDiffOrForcedCurrentInputPath(Data.InputPath) || IsDirtyOrDiffOrForcedCurrentInputLossFreq(Data.RFFrequency))

@@ -55,7 +55,8 @@ namespace InstrumentStandIn
             for (int k = 0; k < Points; k++)
             {
                 double f = SignalBandwidthHz * ((double)k / (Points - 1) - 0.5);
-                sum += Complex.Abs(Path(1, f) - Path(2, f)) * Complex.Abs(Path(1, f) - Path(2, f));
+                double magnitude = (Path(1, f) - Path(2, f)).Magnitude;
+                sum += magnitude * magnitude;
             }
             return 10 * Math.Log10(sum / Points + Math.Pow(10, NoiseFloorDbm / 10)) + Analyzer.Number("DISP:TRAC:Y:RLEV:OFFS", 0);
         }

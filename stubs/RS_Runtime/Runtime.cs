@@ -237,8 +237,9 @@ namespace RS_QuickStep
 
         public static double GetDeviceParamDouble(int DeviceControlId, string Name, out bool IsDirty)
         {
-            IsDirty = Param(DeviceControlId, Name).Dirty;
-            return Param(DeviceControlId, Name).Double;
+            Parameter parameter = Param(DeviceControlId, Name);
+            IsDirty = parameter.Dirty;
+            return parameter.Double;
         }
 
         public static bool GetDeviceParamBool(int DeviceControlId, string Name)
@@ -248,8 +249,9 @@ namespace RS_QuickStep
 
         public static bool GetDeviceParamBool(int DeviceControlId, string Name, out bool IsDirty)
         {
-            IsDirty = Param(DeviceControlId, Name).Dirty;
-            return Param(DeviceControlId, Name).Bool;
+            Parameter parameter = Param(DeviceControlId, Name);
+            IsDirty = parameter.Dirty;
+            return parameter.Bool;
         }
 
         public static void GetDeviceParamCharPtr(int DeviceControlId, string Name, out string Value)
@@ -259,8 +261,9 @@ namespace RS_QuickStep
 
         public static void GetDeviceParamCharPtr(int DeviceControlId, string Name, out bool IsDirty, out string Value)
         {
-            IsDirty = Param(DeviceControlId, Name).Dirty;
-            Value = Param(DeviceControlId, Name).Text;
+            Parameter parameter = Param(DeviceControlId, Name);
+            IsDirty = parameter.Dirty;
+            Value = parameter.Text;
         }
 
         public static bool GetDeviceParamDirtyFlag(int DeviceControlId, string Name)
