@@ -53,7 +53,7 @@ namespace RS_B_DohertySigGen
 
 		public override ReplyResetType Reset(ResetType Data)
 		{
-			VisaStdWriteAndWaitTillDone("*RST;*CLS", DoneTimeoutMs, false);
+			Send("*RST;*CLS");
 			SetDirtyAllParameters();
 			return CreateReplyResetType();
 		}
@@ -62,7 +62,7 @@ namespace RS_B_DohertySigGen
 		{
 			if (Data.ResetInstrument)
 			{
-				VisaStdWriteAndWaitTillDone("*RST", DoneTimeoutMs, false);
+				Send("*RST");
 				SetDirtyAllParameters();
 			}
 			Send(Format("SOUR1:FREQ {0};SOUR2:FREQ {0}", Data.Frequency * 1e6));
