@@ -101,7 +101,7 @@ namespace DohertyBench.Tests
         }
 
         [Fact]
-        public void OutputLossIsTheReferenceLevelOffsetSentWhenItChanges()
+        public void OutputLossIsTheReferenceLevelOffsetSentWhenItDiffersIsDirtyOrIsForced()
         {
             string table = Fixture.TempFile("3.0,0.5\n4.0,1.5\n");
             test.SendSyncSetOutputLoss(analyzer, In, table, 3.5);
@@ -112,6 +112,12 @@ namespace DohertyBench.Tests
             test.SendSyncReset(analyzer, In);
             test.SendSyncSetOutputLoss(analyzer, In, table, 3.5);
             Assert.Equal("1", Get("DISP:TRAC:Y:RLEV:OFFS"));
+            test.SendSyncSetOutputLoss(analyzer, In, table, 9);
+            Assert.Equal("1.5", Get("DISP:TRAC:Y:RLEV:OFFS"));
+            test.SendSyncInit(analyzer, In, true, resource);
+            test.SendSyncSetOutputLoss(analyzer, In, table, 9);
+            Assert.Equal("1.5", Get("DISP:TRAC:Y:RLEV:OFFS"));
+            instrument.Settings.Remove("DISP:TRAC:Y:RLEV:OFFS");
             test.SendSyncSetOutputLoss(analyzer, In, table, 9);
             Assert.Equal("1.5", Get("DISP:TRAC:Y:RLEV:OFFS"));
 
