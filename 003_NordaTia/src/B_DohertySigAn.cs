@@ -129,8 +129,8 @@ namespace NordaTia
 
 		public override ReplyAnalyzerMeasureType AnalyzerMeasure(AnalyzerMeasureType Data)
 		{
-			InitImm(CreateInitImmType());
-			string[] result = (QueryAcPower(CreateQueryAcPowerType()).AclrString ?? "").Split(',');
+			InitImm();
+			string[] result = (QueryAcPower().AclrString ?? "").Split(',');
 			if (result.Length == 3)
 				SendLogConsole(eLogLevel.Info, "Power " + result[0] + " dBm, ACLR lower " + result[1] + " dBc, upper " + result[2] + " dBc");
 			else

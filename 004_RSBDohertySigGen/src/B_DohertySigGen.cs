@@ -146,11 +146,12 @@ namespace RS_B_DohertySigGen
 				SendLogConsole(eLogLevel.Error, "CopyFiles: " + e.Message);
 				return CreateReplyCopyFilesType(0);
 			}
+			string folder = Path.GetDirectoryName(Path.GetFullPath(Data.CommandFile));
 			foreach (string name in names)
 			{
 				if (name.Trim().Length == 0)
 					continue;
-				string path = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Data.CommandFile)), name.Trim());
+				string path = Path.Combine(folder, name.Trim());
 				byte[] content;
 				try
 				{
