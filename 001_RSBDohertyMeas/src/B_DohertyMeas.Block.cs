@@ -66,6 +66,12 @@ namespace RS_B_DohertyMeas
         #endregion Required Functions
 
         /// <summary>
+        /// The delegate whose function pointer the runtime calls; held here so that it lives as
+        /// long as the block.
+        /// </summary>
+        private CallbackPointer callbackDelegate;
+
+        /// <summary>
         /// Constructor for B_DohertyMeas user block.
         /// </summary>
         public B_DohertyMeasDefinition(string BlockId, string BlockName, eLogLevel LogLvl, int callbackInterface, UInt32 CoreAffinity = 0x8)
@@ -89,7 +95,7 @@ namespace RS_B_DohertyMeas
             // other value is passed straight through to the runtime.
             if (callbackInterface == 0)
             {
-                CallbackPointer callbackDelegate = new CallbackPointer(ReceiveMessageUserCallback);
+                callbackDelegate = new CallbackPointer(ReceiveMessageUserCallback);
                 IntPtr callbackPtr = Marshal.GetFunctionPointerForDelegate(callbackDelegate);
                 RS_QuickStep.Runtime.CreateUserBlockCs(BlockId, BlockName, "B_DohertyMeas", (int)LogLvl, userSdf, callbackPtr, CoreAffinity);
             }
@@ -101,7 +107,7 @@ namespace RS_B_DohertyMeas
 
             this.PortId = String.Empty;
             // An id of 0 means no standard connection is open, and every VisaStd* guard tests for
-            // it. VisaStdOpen is the only method here that sets it.
+            // it. VisaStdOpen sets it, and VisaStdClose sets it back to 0.
             DeviceControlStdConnId = 0;
         }
 
@@ -118,7 +124,7 @@ namespace RS_B_DohertyMeas
 
                 // A zero Replier means the caller expects no reply. The handler still runs, but
                 // nothing is sent back.
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                 {
                     SendReplyInit(ref Replier, Identity, replyMsg);
                 }
@@ -129,7 +135,7 @@ namespace RS_B_DohertyMeas
                 PrintIdentityType reqMsg = new PrintIdentityType(Data);
                 ReplyPrintIdentityType replyMsg = PrintIdentity(reqMsg);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                 {
                     SendReplyPrintIdentity(ref Replier, Identity, replyMsg);
                 }
@@ -140,7 +146,7 @@ namespace RS_B_DohertyMeas
                 OpenType reqMsg = new OpenType(Data);
                 ReplyOpenType replyMsg = Open(reqMsg);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                 {
                     SendReplyOpen(ref Replier, Identity, replyMsg);
                 }
@@ -151,7 +157,7 @@ namespace RS_B_DohertyMeas
                 CloseType reqMsg = new CloseType(Data);
                 ReplyCloseType replyMsg = Close(reqMsg);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                 {
                     SendReplyClose(ref Replier, Identity, replyMsg);
                 }
@@ -162,7 +168,7 @@ namespace RS_B_DohertyMeas
                 ResetType reqMsg = new ResetType(Data);
                 ReplyResetType replyMsg = Reset(reqMsg);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                 {
                     SendReplyReset(ref Replier, Identity, replyMsg);
                 }
@@ -173,7 +179,7 @@ namespace RS_B_DohertyMeas
                 CalibratePhaseType reqMsg = new CalibratePhaseType(Data);
                 ReplyCalibratePhaseType replyMsg = CalibratePhase(reqMsg);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                 {
                     SendReplyCalibratePhase(ref Replier, Identity, replyMsg);
                 }
@@ -184,7 +190,7 @@ namespace RS_B_DohertyMeas
                 CalibrateDelayType reqMsg = new CalibrateDelayType(Data);
                 ReplyCalibrateDelayType replyMsg = CalibrateDelay(reqMsg);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                 {
                     SendReplyCalibrateDelay(ref Replier, Identity, replyMsg);
                 }
@@ -195,7 +201,7 @@ namespace RS_B_DohertyMeas
                 CalibratePowerType reqMsg = new CalibratePowerType(Data);
                 ReplyCalibratePowerType replyMsg = CalibratePower(reqMsg);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                 {
                     SendReplyCalibratePower(ref Replier, Identity, replyMsg);
                 }
@@ -206,7 +212,7 @@ namespace RS_B_DohertyMeas
                 ReportRejectionRatioType reqMsg = new ReportRejectionRatioType(Data);
                 ReplyReportRejectionRatioType replyMsg = ReportRejectionRatio(reqMsg);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                 {
                     SendReplyReportRejectionRatio(ref Replier, Identity, replyMsg);
                 }
@@ -1320,7 +1326,7 @@ namespace RS_B_DohertyMeas
             }
 
             // Set all parameters dirty
-            SetDirtyAllParameters();
+            SetDirtyAllParameters(Id);
 
             return _retVal;
         }
@@ -1485,7 +1491,9 @@ namespace RS_B_DohertyMeas
             // calling the runtime.
             if (DeviceControlStdConnId != 0)
             {
-                return RS_QuickStep.Runtime.VisaCloseConn(DeviceControlStdConnId);
+                int _retVal = RS_QuickStep.Runtime.VisaCloseConn(DeviceControlStdConnId);
+                DeviceControlStdConnId = 0;
+                return _retVal;
             }
             else
             {
