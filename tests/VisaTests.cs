@@ -25,7 +25,7 @@ namespace DohertyBench.Tests
             psu.VisaStdGetResource(ref resource);
             Assert.Equal(stand.Supply, resource);
             Assert.Equal(0, psu.VisaStdClose());
-            Assert.Equal(Runtime.VI_ERROR_INV_OBJECT, psu.VisaStdWrite("*CLS"));
+            Assert.Equal(-1, psu.VisaStdWrite("*CLS"));
         }
 
         [Fact]

@@ -111,6 +111,9 @@ namespace RS_B_DohertyPSU
          GetSkipFlagStatus ="GetSkipFlagStatus"
        };
 
+       ///<summary>the delegate whose function pointer the runtime calls; held here so that it lives as long as the block</summary>
+       private CallbackPointer blockFunctionPointer;
+
        // ==========
        // constructor
        // ==========
@@ -134,9 +137,8 @@ namespace RS_B_DohertyPSU
           if (callbackInterface == 0)
           {
              // The delegate is handed to the runtime as a raw function pointer, so it must stay
-             // reachable for as long as the runtime may call back; only the pointer is kept past
-             // this call.
-             CallbackPointer blockFunctionPointer = ReceiveMessageUserCallback;
+             // reachable for as long as the runtime may call back; the field above keeps it.
+             blockFunctionPointer = ReceiveMessageUserCallback;
              IntPtr ptr = Marshal.GetFunctionPointerForDelegate(blockFunctionPointer);
              // The block is registered under the fixed type name B_DohertyPSU; CoreAffinity
              // defaults to 0x08 unless the caller passes another value.
@@ -174,7 +176,7 @@ namespace RS_B_DohertyPSU
 
                 // A zero replier means the caller expects no answer, so the reply is built and
                 // then dropped; the function still runs for its side effects.
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                    SendReplyInit(ref Replier, Identity, replyMsg);
             }
             else
@@ -183,7 +185,7 @@ namespace RS_B_DohertyPSU
                  PrintIdentityType param = new PrintIdentityType(Data);
                  ReplyPrintIdentityType replyMsg = PrintIdentity(param);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                    SendReplyPrintIdentity(ref Replier, Identity, replyMsg);
             }
             else
@@ -192,7 +194,7 @@ namespace RS_B_DohertyPSU
                  OpenType param = new OpenType(Data);
                  ReplyOpenType replyMsg = Open(param);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                    SendReplyOpen(ref Replier, Identity, replyMsg);
             }
             else
@@ -201,7 +203,7 @@ namespace RS_B_DohertyPSU
                  CloseType param = new CloseType(Data);
                  ReplyCloseType replyMsg = Close(param);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                    SendReplyClose(ref Replier, Identity, replyMsg);
             }
             else
@@ -210,7 +212,7 @@ namespace RS_B_DohertyPSU
                  ResetType param = new ResetType(Data);
                  ReplyResetType replyMsg = Reset(param);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                    SendReplyReset(ref Replier, Identity, replyMsg);
             }
             else
@@ -219,7 +221,7 @@ namespace RS_B_DohertyPSU
                  InitDohertyType param = new InitDohertyType(Data);
                  ReplyInitDohertyType replyMsg = InitDoherty(param);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                    SendReplyInitDoherty(ref Replier, Identity, replyMsg);
             }
             else
@@ -228,7 +230,7 @@ namespace RS_B_DohertyPSU
                  InitSweepType param = new InitSweepType(Data);
                  ReplyInitSweepType replyMsg = InitSweep(param);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                    SendReplyInitSweep(ref Replier, Identity, replyMsg);
             }
             else
@@ -237,7 +239,7 @@ namespace RS_B_DohertyPSU
                  SCPIWriteTillDoneType param = new SCPIWriteTillDoneType(Data);
                  ReplySCPIWriteTillDoneType replyMsg = SCPIWriteTillDone(param);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                    SendReplySCPIWriteTillDone(ref Replier, Identity, replyMsg);
             }
             else
@@ -246,7 +248,7 @@ namespace RS_B_DohertyPSU
                  SCPIWriteType param = new SCPIWriteType(Data);
                  ReplySCPIWriteType replyMsg = SCPIWrite(param);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                    SendReplySCPIWrite(ref Replier, Identity, replyMsg);
             }
             else
@@ -255,7 +257,7 @@ namespace RS_B_DohertyPSU
                  SCPIReadType param = new SCPIReadType(Data);
                  ReplySCPIReadType replyMsg = SCPIRead(param);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                    SendReplySCPIRead(ref Replier, Identity, replyMsg);
             }
             else
@@ -264,7 +266,7 @@ namespace RS_B_DohertyPSU
                  SCPIQueryType param = new SCPIQueryType(Data);
                  ReplySCPIQueryType replyMsg = SCPIQuery(param);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                    SendReplySCPIQuery(ref Replier, Identity, replyMsg);
             }
             else
@@ -273,7 +275,7 @@ namespace RS_B_DohertyPSU
                  MeasStableCurrentType param = new MeasStableCurrentType(Data);
                  ReplyMeasStableCurrentType replyMsg = MeasStableCurrent(param);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                    SendReplyMeasStableCurrent(ref Replier, Identity, replyMsg);
             }
             else
@@ -282,7 +284,7 @@ namespace RS_B_DohertyPSU
                  OutputOnOffType param = new OutputOnOffType(Data);
                  ReplyOutputOnOffType replyMsg = OutputOnOff(param);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                    SendReplyOutputOnOff(ref Replier, Identity, replyMsg);
             }
             else
@@ -291,7 +293,7 @@ namespace RS_B_DohertyPSU
                  CheckSystemErrorType param = new CheckSystemErrorType(Data);
                  ReplyCheckSystemErrorType replyMsg = CheckSystemError(param);
 
-                if (Replier.ToInt32() != 0)
+                if (Replier != IntPtr.Zero)
                    SendReplyCheckSystemError(ref Replier, Identity, replyMsg);
             }
             else
@@ -1006,10 +1008,9 @@ namespace RS_B_DohertyPSU
               result = Runtime.VisaOpenConn(resource[0], BlockId, out Id, System.Convert.ToUInt32(resource[1]));
             }
             else result = Runtime.VisaOpenConn(ResourceString, BlockId, out Id);
-            // Every parameter is marked dirty after opening so the runtime re-sends them over the
-            // new connection. The no-argument overload always marks the standard connection, even
-            // when a separate connection was opened here.
-            SetDirtyAllParameters();
+            // Every parameter of the new connection is marked dirty after opening so the runtime
+            // re-sends them over it.
+            SetDirtyAllParameters(Id);
             return result;
         }  
 
@@ -1108,7 +1109,7 @@ namespace RS_B_DohertyPSU
         }
 
         /// <summary>
-        /// Returns 0 while the standard connection has not been opened.
+        /// Returns 0 while the standard connection is not open.
         /// </summary>
         public int VisaStdGetConnId()
         {
@@ -1121,9 +1122,10 @@ namespace RS_B_DohertyPSU
             // checks it first and logs a warning instead of passing id 0 to the runtime.
             if (DeviceControlStdConnId != 0)
             {
-                // The stored id is not reset after closing, so later VisaStd calls still pass the
-                // guard and reach the runtime with the old id.
-                return Runtime.VisaCloseConn(DeviceControlStdConnId);
+                // The stored id is reset after closing, so later VisaStd calls stop at the guard.
+                int result = Runtime.VisaCloseConn(DeviceControlStdConnId);
+                DeviceControlStdConnId = 0;
+                return result;
             }
             else
             {
