@@ -48,7 +48,7 @@ namespace DohertyBench.Tests
             Assert.Empty(instrument.Settings);
 
             test.SendSyncClose(analyzer, In);
-            Assert.Equal("", test.SendSyncSCPIQuery(analyzer, In, "*IDN?").ReplyMessage);
+            Assert.Null(test.SendSyncSCPIQuery(analyzer, In, "*IDN?").ReplyMessage);
             test.SendSyncOpen(analyzer, In);
             Assert.Equal("BenchStandIn,SpectrumAnalyzer,100001,1.0", test.SendSyncSCPIQuery(analyzer, In, "*IDN?").ReplyMessage);
         }

@@ -130,6 +130,9 @@ namespace NordaTia
 		public string LastIamp = "LastIamp";
 		public string LastBPhase = "LastBPhase";
 
+		//Delegate whose function pointer the runtime calls; held here so that it lives as long as the block
+		private CallbackPointer cpReceiveMessageDelegate;
+
 		public B_DohertySigAnDefinition(string BlockId, string BlockName, eLogLevel LogLvl, int callbackInterface, uint CoreAffinity = 8)
 		{
 			// The block description is embedded in the assembly under the name
@@ -151,7 +154,7 @@ namespace NordaTia
 			// the runtime. Any other value is passed through as the callback handle.
 			if (callbackInterface == 0)
 			{
-				CallbackPointer cpReceiveMessageDelegate = new CallbackPointer(ReceiveMessageUserCallback);
+				cpReceiveMessageDelegate = new CallbackPointer(ReceiveMessageUserCallback);
 				IntPtr ptrFuncReceiveMessage = Marshal.GetFunctionPointerForDelegate(cpReceiveMessageDelegate);
 				Runtime.CreateUserBlockCs(BlockId, BlockName, "B_DohertySigAn", (int)LogLvl, BlockData, ptrFuncReceiveMessage, CoreAffinity);
 			}
@@ -185,147 +188,147 @@ namespace NordaTia
 				ReplyInitType replyMsg = Init(Param);
 				// A zero Replier means the caller expects no reply. The handler still runs, but
 				// its reply object is discarded.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplyInit(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "PrintIdentity")
 			{
 				PrintIdentityType Param = GetParamPrintIdentity(Data);
 				ReplyPrintIdentityType replyMsg = PrintIdentity(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplyPrintIdentity(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "Open")
 			{
 				OpenType Param = GetParamOpen(Data);
 				ReplyOpenType replyMsg = Open(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplyOpen(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "Close")
 			{
 				CloseType Param = GetParamClose(Data);
 				ReplyCloseType replyMsg = Close(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplyClose(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "Reset")
 			{
 				ResetType Param = GetParamReset(Data);
 				ReplyResetType replyMsg = Reset(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplyReset(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "InitDoherty")
 			{
 				InitDohertyType Param = GetParamInitDoherty(Data);
 				ReplyInitDohertyType replyMsg = InitDoherty(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplyInitDoherty(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "InitSweep")
 			{
 				InitSweepType Param = GetParamInitSweep(Data);
 				ReplyInitSweepType replyMsg = InitSweep(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplyInitSweep(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "InitCal")
 			{
 				InitCalType Param = GetParamInitCal(Data);
 				ReplyInitCalType replyMsg = InitCal(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplyInitCal(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "InitImm")
 			{
 				InitImmType Param = GetParamInitImm(Data);
 				ReplyInitImmType replyMsg = InitImm(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplyInitImm(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "QueryAcPower")
 			{
 				QueryAcPowerType Param = GetParamQueryAcPower(Data);
 				ReplyQueryAcPowerType replyMsg = QueryAcPower(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplyQueryAcPower(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "SetOutputLoss")
 			{
 				SetOutputLossType Param = GetParamSetOutputLoss(Data);
 				ReplySetOutputLossType replyMsg = SetOutputLoss(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplySetOutputLoss(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "SetAnalyzer")
 			{
 				SetAnalyzerType Param = GetParamSetAnalyzer(Data);
 				ReplySetAnalyzerType replyMsg = SetAnalyzer(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplySetAnalyzer(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "AnalyzerMeasure")
 			{
 				AnalyzerMeasureType Param = GetParamAnalyzerMeasure(Data);
 				ReplyAnalyzerMeasureType replyMsg = AnalyzerMeasure(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplyAnalyzerMeasure(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "SCPIWriteTillDone")
 			{
 				SCPIWriteTillDoneType Param = GetParamSCPIWriteTillDone(Data);
 				ReplySCPIWriteTillDoneType replyMsg = SCPIWriteTillDone(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplySCPIWriteTillDone(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "SCPIWrite")
 			{
 				SCPIWriteType Param = GetParamSCPIWrite(Data);
 				ReplySCPIWriteType replyMsg = SCPIWrite(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplySCPIWrite(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "SCPIRead")
 			{
 				SCPIReadType Param = GetParamSCPIRead(Data);
 				ReplySCPIReadType replyMsg = SCPIRead(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplySCPIRead(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "SCPIQuery")
 			{
 				SCPIQueryType Param = GetParamSCPIQuery(Data);
 				ReplySCPIQueryType replyMsg = SCPIQuery(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplySCPIQuery(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "GetSkipFlagStatus")
 			{
 				GetSkipFlagStatusType Param = GetParamGetSkipFlagStatus(Data);
 				ReplyGetSkipFlagStatusType replyMsg = GetSkipFlagStatus(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplyGetSkipFlagStatus(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "SetAbortCriteria")
 			{
 				SetAbortCriteriaType Param = GetParamSetAbortCriteria(Data);
 				ReplySetAbortCriteriaType replyMsg = SetAbortCriteria(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplySetAbortCriteria(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "CheckAbortCriteria")
 			{
 				CheckAbortCriteriaType Param = GetParamCheckAbortCriteria(Data);
 				ReplyCheckAbortCriteriaType replyMsg = CheckAbortCriteria(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplyCheckAbortCriteria(ref Replier, Identity, replyMsg);
 			}
 			else if (Command == "CheckSystemError")
 			{
 				CheckSystemErrorType Param = GetParamCheckSystemError(Data);
 				ReplyCheckSystemErrorType replyMsg = CheckSystemError(Param);
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 					SendReplyCheckSystemError(ref Replier, Identity, replyMsg);
 			}
 			else //unknown command
@@ -1692,8 +1695,7 @@ namespace NordaTia
 
 		/// <summary>
 		/// The id of the new connection is returned through Id, and the runtime status is the
-		/// return value. The parameters reset below are written through the parameterless setters,
-		/// which use DeviceControlStdConnId.
+		/// return value. The parameters reset below are those of the new connection.
 		/// </summary>
 		public int VisaOpen(string ResourceString, ref int Id)
 		{
@@ -1716,19 +1718,19 @@ namespace NordaTia
 			}
 
 			//init all parameters
-			SetValueCurrentOutputLoss(0);
-			SetValueCurrentOutputPath(String.Empty);
-			SetValueCurrentOutputLossFreq(0); //freq in GHz 
-			SetValueSkipFlag(false);
-			SetValueLastAclr(0);
-			SetValueLastPout(0); //unit: dBm
-			SetValueLastEfficiency(0);
-			SetValueLastIamp(0);
-			SetValueLastBPhase(0); //unit degrees
+			SetValueCurrentOutputLoss(0, Id);
+			SetValueCurrentOutputPath(String.Empty, Id);
+			SetValueCurrentOutputLossFreq(0, Id); //freq in GHz 
+			SetValueSkipFlag(false, Id);
+			SetValueLastAclr(0, Id);
+			SetValueLastPout(0, Id); //unit: dBm
+			SetValueLastEfficiency(0, Id);
+			SetValueLastIamp(0, Id);
+			SetValueLastBPhase(0, Id); //unit degrees
 
 			// This must stay after the setters above. Each SetValue call clears the dirty flag, so
 			// moving this line earlier would leave every parameter clean.
-			SetDirtyAllParameters();
+			SetDirtyAllParameters(Id);
 
 
 			return retval;
@@ -1863,7 +1865,7 @@ namespace NordaTia
 		}
 
 		/// <summary>
-		/// This returns 0 until VisaStdOpen has run.
+		/// This returns 0 until VisaStdOpen has run, and again after VisaStdClose.
 		/// </summary>
 		public int VisaStdGetConnId()
 		{
@@ -1874,12 +1876,12 @@ namespace NordaTia
 		public int VisaStdClose()
 		{
 			// A zero id means VisaStdOpen has not set DeviceControlStdConnId. The constructor puts
-			// 0 there, and nothing else in this class resets it. After a close the id stays
-			// nonzero, so later Std calls pass this guard.
+			// 0 there, and a close resets it, so later Std calls stop at this guard.
 			if (DeviceControlStdConnId != 0)
 			{
-
-				return Runtime.VisaCloseConn(DeviceControlStdConnId);
+				int retval = Runtime.VisaCloseConn(DeviceControlStdConnId);
+				DeviceControlStdConnId = 0;
+				return retval;
 			}
 			else
 			{
