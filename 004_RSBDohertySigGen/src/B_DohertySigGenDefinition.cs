@@ -250,6 +250,12 @@ namespace RS_B_DohertySigGen
 		public string CurrentWaveform = "CurrentWaveform";
 		public string ArbsAreOn = "ArbsAreOn";
 
+		/// <summary>
+		/// The delegate whose function pointer the runtime calls; held here so that it lives as
+		/// long as the block.
+		/// </summary>
+		private RS_Common.CallbackPointer callback;
+
 		public B_DohertySigGenDefinition(string BlockId, string BlockName, RS_Common.eLogLevel LogLvl, int callbackInterface, UInt32 CoreAffinity=8)
 		{
 			//load resource from assembly
@@ -272,7 +278,7 @@ namespace RS_B_DohertySigGen
 			// function pointer. Any other value is handed to the runtime unchanged.
 			if(callbackInterface == 0)
 			{
-				RS_Common.CallbackPointer callback = new RS_Common.CallbackPointer(ReceiveMessageUserCallback);
+				callback = new RS_Common.CallbackPointer(ReceiveMessageUserCallback);
 				IntPtr callbackPointer = Marshal.GetFunctionPointerForDelegate(callback);
 				// CoreAffinity defaults to 8 and is passed to the runtime unchanged.
 				RS_QuickStep.Runtime.CreateUserBlockCs(BlockId, BlockName, "B_DohertySigGen", (int)LogLvl, blkDefinitionFile, callbackPointer, CoreAffinity);
@@ -309,7 +315,7 @@ namespace RS_B_DohertySigGen
 				// the command. Without an override, the default empty reply is sent.
 				ReplyInitType ReplyOut = Init(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplyInit(ref Replier, Identity, ReplyOut);
 				}
@@ -319,7 +325,7 @@ namespace RS_B_DohertySigGen
 				PrintIdentityType DataIn = new PrintIdentityType(Data);
 				ReplyPrintIdentityType ReplyOut = PrintIdentity(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplyPrintIdentity(ref Replier, Identity, ReplyOut);
 				}
@@ -329,7 +335,7 @@ namespace RS_B_DohertySigGen
 				OpenType DataIn = new OpenType(Data);
 				ReplyOpenType ReplyOut = Open(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplyOpen(ref Replier, Identity, ReplyOut);
 				}
@@ -339,7 +345,7 @@ namespace RS_B_DohertySigGen
 				CloseType DataIn = new CloseType(Data);
 				ReplyCloseType ReplyOut = Close(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplyClose(ref Replier, Identity, ReplyOut);
 				}
@@ -349,7 +355,7 @@ namespace RS_B_DohertySigGen
 				ResetType DataIn = new ResetType(Data);
 				ReplyResetType ReplyOut = Reset(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplyReset(ref Replier, Identity, ReplyOut);
 				}
@@ -359,7 +365,7 @@ namespace RS_B_DohertySigGen
 				InitDohertyType DataIn = new InitDohertyType(Data);
 				ReplyInitDohertyType ReplyOut = InitDoherty(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplyInitDoherty(ref Replier, Identity, ReplyOut);
 				}
@@ -369,7 +375,7 @@ namespace RS_B_DohertySigGen
 				InitCalType DataIn = new InitCalType(Data);
 				ReplyInitCalType ReplyOut = InitCal(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplyInitCal(ref Replier, Identity, ReplyOut);
 				}
@@ -379,7 +385,7 @@ namespace RS_B_DohertySigGen
 				InitSweepType DataIn = new InitSweepType(Data);
 				ReplyInitSweepType ReplyOut = InitSweep(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplyInitSweep(ref Replier, Identity, ReplyOut);
 				}
@@ -389,7 +395,7 @@ namespace RS_B_DohertySigGen
 				SetPhaseOffsetType DataIn = new SetPhaseOffsetType(Data);
 				ReplySetPhaseOffsetType ReplyOut = SetPhaseOffset(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplySetPhaseOffset(ref Replier, Identity, ReplyOut);
 				}
@@ -399,7 +405,7 @@ namespace RS_B_DohertySigGen
 				SetPowerOffsetType DataIn = new SetPowerOffsetType(Data);
 				ReplySetPowerOffsetType ReplyOut = SetPowerOffset(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplySetPowerOffset(ref Replier, Identity, ReplyOut);
 				}
@@ -409,7 +415,7 @@ namespace RS_B_DohertySigGen
 				SetDelayOffsetType DataIn = new SetDelayOffsetType(Data);
 				ReplySetDelayOffsetType ReplyOut = SetDelayOffset(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplySetDelayOffset(ref Replier, Identity, ReplyOut);
 				}
@@ -419,7 +425,7 @@ namespace RS_B_DohertySigGen
 				SetLevelType DataIn = new SetLevelType(Data);
 				ReplySetLevelType ReplyOut = SetLevel(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplySetLevel(ref Replier, Identity, ReplyOut);
 				}
@@ -429,7 +435,7 @@ namespace RS_B_DohertySigGen
 				SCPIWriteType DataIn = new SCPIWriteType(Data);
 				ReplySCPIWriteType ReplyOut = SCPIWrite(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplySCPIWrite(ref Replier, Identity, ReplyOut);
 				}
@@ -439,7 +445,7 @@ namespace RS_B_DohertySigGen
 				SCPIReadType DataIn = new SCPIReadType(Data);
 				ReplySCPIReadType ReplyOut = SCPIRead(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplySCPIRead(ref Replier, Identity, ReplyOut);
 				}
@@ -449,7 +455,7 @@ namespace RS_B_DohertySigGen
 				SCPIQueryType DataIn = new SCPIQueryType(Data);
 				ReplySCPIQueryType ReplyOut = SCPIQuery(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplySCPIQuery(ref Replier, Identity, ReplyOut);
 				}
@@ -459,7 +465,7 @@ namespace RS_B_DohertySigGen
 				CopyFilesType DataIn = new CopyFilesType(Data);
 				ReplyCopyFilesType ReplyOut = CopyFiles(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplyCopyFiles(ref Replier, Identity, ReplyOut);
 				}
@@ -469,7 +475,7 @@ namespace RS_B_DohertySigGen
 				SCPIWriteTillDoneType DataIn = new SCPIWriteTillDoneType(Data);
 				ReplySCPIWriteTillDoneType ReplyOut = SCPIWriteTillDone(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplySCPIWriteTillDone(ref Replier, Identity, ReplyOut);
 				}
@@ -479,7 +485,7 @@ namespace RS_B_DohertySigGen
 				OutputOnOffType DataIn = new OutputOnOffType(Data);
 				ReplyOutputOnOffType ReplyOut = OutputOnOff(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplyOutputOnOff(ref Replier, Identity, ReplyOut);
 				}
@@ -489,7 +495,7 @@ namespace RS_B_DohertySigGen
 				SetRFPathLossType DataIn = new SetRFPathLossType(Data);
 				ReplySetRFPathLossType ReplyOut = SetRFPathLoss(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplySetRFPathLoss(ref Replier, Identity, ReplyOut);
 				}
@@ -499,7 +505,7 @@ namespace RS_B_DohertySigGen
 				SetGeneratorType DataIn = new SetGeneratorType(Data);
 				ReplySetGeneratorType ReplyOut = SetGenerator(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplySetGenerator(ref Replier, Identity, ReplyOut);
 				}
@@ -509,7 +515,7 @@ namespace RS_B_DohertySigGen
 				CheckSystemErrorType DataIn = new CheckSystemErrorType(Data);
 				ReplyCheckSystemErrorType ReplyOut = CheckSystemError(DataIn);
 				//Check to see if expecting a reply. Only send reply if calling function is expecting one, otherwise will cause deadlock.
-				if (Replier.ToInt32() != 0)
+				if (Replier != IntPtr.Zero)
 				{
 					SendReplyCheckSystemError(ref Replier, Identity, ReplyOut);
 				}
@@ -2057,15 +2063,15 @@ namespace RS_B_DohertySigGen
 			// clears the dirty flag, so SetDirtyAllParameters has to come last. If the order were
 			// swapped, the flags would end up clean and the next IsDirtyOrDiff check could skip
 			// sending a setting the instrument never received.
-			SetValueCurrentInputLoss(0);
-			SetValueCurrentInputPath("");
-			SetValueCurrentInputLossFreq(0);
-			SetValueCurrentWaveform("");
-			SetValueArbsAreOn(false);
+			SetValueCurrentInputLoss(0, Id);
+			SetValueCurrentInputPath("", Id);
+			SetValueCurrentInputLossFreq(0, Id);
+			SetValueCurrentWaveform("", Id);
+			SetValueArbsAreOn(false, Id);
 			// Marks every cached parameter for this device as dirty. The IsDirtyOrDiff helpers
 			// then return true on their first call, so each setting is written to the freshly
 			// opened instrument at least once.
-			SetDirtyAllParameters();
+			SetDirtyAllParameters(Id);
 			return result;
 		}
 		/// <summary> This function opens a Visa Open in the standard Visa ID for the 
@@ -2179,8 +2185,8 @@ namespace RS_B_DohertySigGen
 		/// </summary>
 		public int VisaStdGetConnId()
 		{
-		    // Returns 0 until VisaStdOpen has run. This is the same value the VisaStd helpers
-		    // treat as "not opened".
+		    // Returns 0 until VisaStdOpen has run, and after VisaStdClose. This is the same value
+		    // the VisaStd helpers treat as "not opened".
 		    return DeviceControlStdConnId;
 		}
 		// These Functions try to do the operation on the standard Visa connection created by
@@ -2191,7 +2197,9 @@ namespace RS_B_DohertySigGen
 			// failure and -1 is returned instead of reaching the runtime.
 			if (DeviceControlStdConnId != 0)
 			{
-				return Runtime.VisaCloseConn (DeviceControlStdConnId);
+				int result = Runtime.VisaCloseConn (DeviceControlStdConnId);
+				DeviceControlStdConnId = 0;
+				return result;
 			}
 			else
 			{
