@@ -1,4 +1,7 @@
+using System;
+using NordaTia;
 using RS_B_DohertyMeas;
+using RS_B_DohertyPSU;
 using RS_B_DohertySigGen;
 using RS_Common;
 using RS_QuickStep;
@@ -22,6 +25,23 @@ namespace DohertyBench.Tests
             Assert.Equal("Open of GPIB0::7::INSTR failed with VISA status " + Runtime.VI_ERROR_INV_RSRC_NAME, test.WaitAsyncReplyInit(id, Fixture.In).ReplyMessage);
             test.SendAsyncInit(id, "BlockOutPort", false, "ASRL1::INSTR");
             Fixture.WaitForLog(id, "Open of ASRL1::INSTR failed");
+        }
+
+        [Fact]
+        public void BlocksThatHandTheirOwnCallbackToTheRuntimeStillReplyAfterAGarbageCollection()
+        {
+            BlockDefinitionBase[] blocks =
+            {
+                new B_DohertyMeas(Fixture.Id("Meas"), "B_DohertyMeas", eLogLevel.Info, 0),
+                new B_DohertyPSU(Fixture.Id("PSU"), "B_DohertyPSU", eLogLevel.Info, 0),
+                new B_DohertySigAn(Fixture.Id("SigAn"), "B_DohertySigAn", eLogLevel.Info, 0),
+                new B_DohertySigGen(Fixture.Id("SigGen"), "B_DohertySigGen", eLogLevel.Info, 0),
+            };
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+
+            foreach (BlockDefinitionBase block in blocks)
+                Assert.NotEqual(IntPtr.Zero, Fixture.Send(block.BlockId, "PrintIdentity", new RS_B_DohertySigGen.PrintIdentityType(), reply => reply));
         }
 
         [Fact]

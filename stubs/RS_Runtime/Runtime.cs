@@ -21,7 +21,8 @@ namespace RS_QuickStep
         private class Block
         {
             public string Id;
-            public CallbackPointer Callback;
+            /// <summary>Held weakly, as a native runtime holds only the function pointer: the block keeps its delegate alive.</summary>
+            public WeakReference<CallbackPointer> Callback;
             public int CallbackInterface;
             public Dictionary<string, bool> PortIsOut = new Dictionary<string, bool>();
             public string DefinitionError = "";
@@ -45,13 +46,14 @@ namespace RS_QuickStep
         private static readonly ConcurrentDictionary<long, IntPtr> Replies = new ConcurrentDictionary<long, IntPtr>();
         private static readonly ConcurrentDictionary<(string, string), ConcurrentQueue<Task<IntPtr>>> AsyncReplies = new ConcurrentDictionary<(string, string), ConcurrentQueue<Task<IntPtr>>>();
         private static readonly ConcurrentDictionary<(int, string), Parameter> Parameters = new ConcurrentDictionary<(int, string), Parameter>();
-        private static long lastReplier;
+        /// <summary>Replier handles start above the 32-bit range, as pointers of a 64-bit process may.</summary>
+        private static long lastReplier = uint.MaxValue;
 
         // ---- blocks, ports and wires ----
 
         public static void CreateUserBlockCs(string BlockId, string BlockName, string BlockType, int LogLevel, string BlockDefinition, IntPtr Callback, uint CoreAffinity)
         {
-            Register(BlockId, BlockDefinition).Callback = Marshal.GetDelegateForFunctionPointer<CallbackPointer>(Callback);
+            Register(BlockId, BlockDefinition).Callback = new WeakReference<CallbackPointer>(Marshal.GetDelegateForFunctionPointer<CallbackPointer>(Callback));
         }
 
         public static void CreateUserBlockCs(string BlockId, string BlockName, string BlockType, int LogLevel, string BlockDefinition, int callbackInterface, uint CoreAffinity)
@@ -206,7 +208,11 @@ namespace RS_QuickStep
                 {
                     IntPtr replierHandle = new IntPtr(replier);
                     if (block.Callback != null)
-                        block.Callback(block.Id, PortId, Command, Command, ref data, ref replierHandle, sender);
+                    {
+                        if (!block.Callback.TryGetTarget(out CallbackPointer receive))
+                            throw new InvalidOperationException("the block's callback delegate was collected");
+                        receive(block.Id, PortId, Command, Command, ref data, ref replierHandle, sender);
+                    }
                     else if (Interfaces.TryGetValue(block.CallbackInterface, out InterfaceCallback callback))
                         callback(block.Id, PortId, Command, Command, data, replierHandle, sender, out replierHandle);
                     else
