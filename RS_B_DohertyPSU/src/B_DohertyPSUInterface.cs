@@ -47,8 +47,7 @@ namespace RS_B_DohertyPSU
         /// </summary>
         public object CheckBlock(string BlockId)
         {
-            // The cast to string does nothing, since BlockId is already a string.
-            return (Block.CheckBlock((string)BlockId));
+            return Block.CheckBlock(BlockId);
         }
         /// <summary>
         /// invoked by C++ to catch any .net exceptions generated
