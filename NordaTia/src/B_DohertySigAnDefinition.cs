@@ -141,7 +141,7 @@ namespace NordaTia
 			// ArgumentNullException before the block is registered.
 			string BlockData;
 			Assembly assembly = Assembly.GetExecutingAssembly();
-			var resourceName = $"{"B_DohertySigAn"}.{"B_DohertySigAn"}.bdf.res";
+			var resourceName = "B_DohertySigAn.B_DohertySigAn.bdf.res";
 
 			using (Stream stream = assembly.GetManifestResourceStream(resourceName))
 			using (StreamReader reader = new StreamReader(stream))

@@ -84,7 +84,7 @@ namespace RS_B_DohertyMeas
             // must be embedded under exactly that manifest name. If it is not, the stream is null
             // and the StreamReader constructor throws ArgumentNullException, so the block is never
             // created.
-            string resourceName = string.Format("{0}.{1}{2}", "B_DohertyMeas", "B_DohertyMeas", ".bdf.res");
+            string resourceName = "B_DohertyMeas.B_DohertyMeas.bdf.res";
             using (Stream stream = myAssembly.GetManifestResourceStream(resourceName))
             using (StreamReader sr = new StreamReader(stream))
                 userSdf = sr.ReadToEnd();

@@ -125,7 +125,7 @@ namespace RS_B_DohertyPSU
           // The block function description is read from an embedded resource whose name must match
           // the project namespace and file name; if the resource is missing the stream is null and
           // the reader constructor throws.
-          string resName = "B_DohertyPSU.B_DohertyPSU" + ".bdf.res";
+          string resName = "B_DohertyPSU.B_DohertyPSU.bdf.res";
           using (Stream stream = RS_B_DohertyPSUAssembly.GetManifestResourceStream(resName))
           using (StreamReader reader = new StreamReader(stream))
           {

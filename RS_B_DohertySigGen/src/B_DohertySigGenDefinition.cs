@@ -260,9 +260,9 @@ namespace RS_B_DohertySigGen
 		{
 			//load resource from assembly
 		 	System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
-			// Builds the embedded resource name "B_DohertySigGen.B_DohertySigGen.bdf.res".
-			// Renaming the namespace or the resource without updating this string breaks loading.
-			string resourceName = String.Format("{0}.{1}.bdf.res","B_DohertySigGen", "B_DohertySigGen");
+			// The embedded resource name. Renaming the resource without updating this string
+			// breaks loading.
+			string resourceName = "B_DohertySigGen.B_DohertySigGen.bdf.res";
 			string blkDefinitionFile;
 			// If the resource is not found, GetManifestResourceStream returns null and the
 			// StreamReader constructor throws. In that case the block is never created with the
