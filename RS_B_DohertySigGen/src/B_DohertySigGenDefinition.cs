@@ -1721,235 +1721,235 @@ namespace RS_B_DohertySigGen
 		private void SendReplyInit(ref IntPtr Replier, string Identity, ReplyInitType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			// AllocateMessage fills MessageLength with an unmanaged block, and PrepareData fills
+			IntPtr MessageArray = IntPtr.Zero;
+			// AllocateMessage fills MessageArray with an unmanaged block, and PrepareData fills
 			// MessageData. Both are freed with FreeHGlobal after the send, so the runtime must be
 			// finished with them once SendReplyMsgData returns.
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplyInitType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplyPrintIdentity(ref IntPtr Replier, string Identity, ReplyPrintIdentityType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplyPrintIdentityType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplyOpen(ref IntPtr Replier, string Identity, ReplyOpenType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplyOpenType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplyClose(ref IntPtr Replier, string Identity, ReplyCloseType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplyCloseType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplyReset(ref IntPtr Replier, string Identity, ReplyResetType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplyResetType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplyInitDoherty(ref IntPtr Replier, string Identity, ReplyInitDohertyType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplyInitDohertyType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplyInitCal(ref IntPtr Replier, string Identity, ReplyInitCalType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplyInitCalType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplyInitSweep(ref IntPtr Replier, string Identity, ReplyInitSweepType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplyInitSweepType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplySetPhaseOffset(ref IntPtr Replier, string Identity, ReplySetPhaseOffsetType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplySetPhaseOffsetType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplySetPowerOffset(ref IntPtr Replier, string Identity, ReplySetPowerOffsetType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplySetPowerOffsetType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplySetDelayOffset(ref IntPtr Replier, string Identity, ReplySetDelayOffsetType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplySetDelayOffsetType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplySetLevel(ref IntPtr Replier, string Identity, ReplySetLevelType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplySetLevelType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplySCPIWrite(ref IntPtr Replier, string Identity, ReplySCPIWriteType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplySCPIWriteType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplySCPIRead(ref IntPtr Replier, string Identity, ReplySCPIReadType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplySCPIReadType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplySCPIQuery(ref IntPtr Replier, string Identity, ReplySCPIQueryType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplySCPIQueryType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplyCopyFiles(ref IntPtr Replier, string Identity, ReplyCopyFilesType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplyCopyFilesType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplySCPIWriteTillDone(ref IntPtr Replier, string Identity, ReplySCPIWriteTillDoneType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplySCPIWriteTillDoneType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplyOutputOnOff(ref IntPtr Replier, string Identity, ReplyOutputOnOffType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplyOutputOnOffType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplySetRFPathLoss(ref IntPtr Replier, string Identity, ReplySetRFPathLossType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplySetRFPathLossType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplySetGenerator(ref IntPtr Replier, string Identity, ReplySetGeneratorType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplySetGeneratorType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		private void SendReplyCheckSystemError(ref IntPtr Replier, string Identity, ReplyCheckSystemErrorType replyMsg)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
-			int len = replyMsg.AllocateMessage(ref MessageLength);
+			IntPtr MessageArray = IntPtr.Zero;
+			int len = replyMsg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<ReplyCheckSystemErrorType>(ref MessageData, len);
-			SendReplyMsgData(ref Replier, Identity, MessageData, MessageLength, MsgLen);	
+			SendReplyMsgData(ref Replier, Identity, MessageData, MessageArray, MsgLen);	
 				Marshal.FreeHGlobal(MessageData);
-				Marshal.FreeHGlobal(MessageLength);
+				Marshal.FreeHGlobal(MessageArray);
 			}
  
 		/// <summary>
@@ -1960,17 +1960,17 @@ namespace RS_B_DohertySigGen
 		public ReplyGetSkipFlagStatusType SendSyncGetSkipFlagStatus(string PortId)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
+			IntPtr MessageArray = IntPtr.Zero;
 			GetSkipFlagStatusType msg = new GetSkipFlagStatusType();
-			// Same two-buffer pattern as the reply senders. The length block comes from
-			// AllocateMessage and the payload from PrepareData. Both are released by this method.
-			int len = msg.AllocateMessage(ref MessageLength);
+			// Same two-buffer pattern as the reply senders. The array block comes from
+			// AllocateMessage and the header from PrepareData. Both are released by this method.
+			int len = msg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<GetSkipFlagStatusType>(ref MessageData, len);
 			// This call blocks until the peer replies, so the request buffers can only be freed
 			// after it returns.
-			IntPtr replyPtr = SendSyncMsgData(PortId, "GetSkipFlagStatus", MessageData, MessageLength, MsgLen);	
+			IntPtr replyPtr = SendSyncMsgData(PortId, "GetSkipFlagStatus", MessageData, MessageArray, MsgLen);	
 			Marshal.FreeHGlobal(MessageData);
-			Marshal.FreeHGlobal(MessageLength);
+			Marshal.FreeHGlobal(MessageArray);
 			// The reply is copied into a managed struct first, and only then is the runtime buffer
 			// released. Freeing before the copy would read released memory.
 			ReplyGetSkipFlagStatusType replyOut = new ReplyGetSkipFlagStatusType(replyPtr);
@@ -1985,15 +1985,15 @@ namespace RS_B_DohertySigGen
 		public void SendAsyncGetSkipFlagStatus(string PortId)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
+			IntPtr MessageArray = IntPtr.Zero;
 			GetSkipFlagStatusType msg = new GetSkipFlagStatusType();
-			int len = msg.AllocateMessage(ref MessageLength);
+			int len = msg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<GetSkipFlagStatusType>(ref MessageData, len);
 			// Does not wait for a reply. The request buffers are freed once the runtime call
 			// returns. Any reply has to be collected later with WaitAsyncReplyGetSkipFlagStatus.
-			SendAsyncMsgData(PortId, "GetSkipFlagStatus", MessageData, MessageLength, MsgLen);	
+			SendAsyncMsgData(PortId, "GetSkipFlagStatus", MessageData, MessageArray, MsgLen);	
 			Marshal.FreeHGlobal(MessageData);
-			Marshal.FreeHGlobal(MessageLength);
+			Marshal.FreeHGlobal(MessageArray);
 		}
 		/// <summary>
 		/// Helper function that sends an async reply message back to a client on the specified port and pipe.
@@ -2001,15 +2001,15 @@ namespace RS_B_DohertySigGen
 		public void SendAsyncReplyGetSkipFlagStatus(string PortId)
 		{
 			IntPtr MessageData = IntPtr.Zero;
-			IntPtr MessageLength = IntPtr.Zero;
+			IntPtr MessageArray = IntPtr.Zero;
 			GetSkipFlagStatusType msg = new GetSkipFlagStatusType();
 			// Built the same way as the other GetSkipFlagStatus senders, with an empty request.
 			// The reply-send path is used instead of a plain send.
-			int len = msg.AllocateMessage(ref MessageLength);
+			int len = msg.AllocateMessage(ref MessageArray);
 			int MsgLen = PrepareData<GetSkipFlagStatusType>(ref MessageData, len);
-			SendAsyncReplyMsgData(PortId, "GetSkipFlagStatus", MessageData, MessageLength, MsgLen);
+			SendAsyncReplyMsgData(PortId, "GetSkipFlagStatus", MessageData, MessageArray, MsgLen);
 			Marshal.FreeHGlobal(MessageData);
-			Marshal.FreeHGlobal(MessageLength);
+			Marshal.FreeHGlobal(MessageArray);
 		}
 		/// <summary>
 		/// Helper function that waits for an async message to be received on the specified port.
