@@ -1317,8 +1317,8 @@ namespace RS_B_DohertyMeas
             // the first two parts are used, so the resource part itself must not contain '/'.
             if (ResourceString.Contains("/"))
             {
-                String[] _temp = ResourceString.Split('/');
-                _retVal = RS_QuickStep.Runtime.VisaOpenConn(_temp[0], BlockId, out Id, Convert.ToUInt32(_temp[1]));
+                String[] resourceParts = ResourceString.Split('/');
+                _retVal = RS_QuickStep.Runtime.VisaOpenConn(resourceParts[0], BlockId, out Id, Convert.ToUInt32(resourceParts[1]));
             }
             else
             {
@@ -1342,8 +1342,8 @@ namespace RS_B_DohertyMeas
             // non-zero.
             if (ResourceString.Contains("/"))
             {
-                String[] _temp = ResourceString.Split('/');
-                _retVal = RS_QuickStep.Runtime.VisaOpenConn(_temp[0], BlockId, out DeviceControlStdConnId, Convert.ToUInt32(_temp[1]));
+                String[] resourceParts = ResourceString.Split('/');
+                _retVal = RS_QuickStep.Runtime.VisaOpenConn(resourceParts[0], BlockId, out DeviceControlStdConnId, Convert.ToUInt32(resourceParts[1]));
             }
             else
             {

@@ -2052,8 +2052,8 @@ namespace RS_B_DohertySigGen
 			// part is not a plain unsigned number.
 			if(ResourceString.Contains("/"))
 			{
-				String [] resourceConnId = ResourceString.Split('/');
-				result = Runtime.VisaOpenConn (resourceConnId[0], BlockId, out Id, Convert.ToUInt32(resourceConnId[1]));
+				String [] resourceParts = ResourceString.Split('/');
+				result = Runtime.VisaOpenConn (resourceParts[0], BlockId, out Id, Convert.ToUInt32(resourceParts[1]));
 			}
 			else
 			{
@@ -2087,10 +2087,10 @@ namespace RS_B_DohertySigGen
 			// slash throws before any connection id is stored.
 			if(ResourceString.Contains("/"))
 			{
-				String [] resourceConnId = ResourceString.Split('/');
+				String [] resourceParts = ResourceString.Split('/');
 				// The out parameter writes the new id straight into DeviceControlStdConnId. All
 				// VisaStd helpers and the parameterless cache helpers then use it.
-				result = Runtime.VisaOpenConn (resourceConnId[0], BlockId, out DeviceControlStdConnId, Convert.ToUInt32(resourceConnId[1]));
+				result = Runtime.VisaOpenConn (resourceParts[0], BlockId, out DeviceControlStdConnId, Convert.ToUInt32(resourceParts[1]));
 			}
 			else
 			{
